@@ -25,7 +25,7 @@ namespace DOTNETARX
         {
             Polylines attrPolylines = new Polylines(ptArr, 0);
             ObjectIdCollection objIds = new ObjectIdCollection();
-            objIds.Add(attrPolylines.ObjectId);
+            objIds.Add(Tools.AddEntity(attrPolylines));
 
             Normal = new Vector3d(0, 0, 1);
             Elevation = 0;

@@ -96,8 +96,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
-            if (transactions.Count == 0)
-                throw new Runtime.Exception("eNoActiveTransactions");
             return transactions[transactions.Count - 1].GetObject(id, mode);
         }
     }

@@ -5,7 +5,8 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace DOTNETARX
 {
     // Draws five entities through DOTNETARX, changes one property of each once it is in the drawing,
-    // and prints each as read back from the drawing.
+    // and prints each as read back from the drawing. Once AddEntity has closed an entity, its wrapper's
+    // setter opens it for write in a new transaction, so the changes below never touch a closed object.
     public class Program
     {
         public static void Main()

@@ -60,8 +60,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Ellipse blockReference = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.Center = value;
+                    Ellipse ellipse = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    ellipse.Center = value;
                     trans.Commit();
                 }
             }
@@ -81,8 +81,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Ellipse blockReference = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.EndAngle = value;
+                    Ellipse ellipse = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    ellipse.EndAngle = value;
                     trans.Commit();
                 }
             }
@@ -102,8 +102,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Ellipse blockReference = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.RadiusRatio = value;
+                    Ellipse ellipse = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    ellipse.RadiusRatio = value;
                     trans.Commit();
                 }
             }
@@ -123,8 +123,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Ellipse blockReference = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.StartAngle = value;
+                    Ellipse ellipse = (Ellipse)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    ellipse.StartAngle = value;
                     trans.Commit();
                 }
             }

@@ -39,8 +39,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.Position = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.Position = value;
                     trans.Commit();
                 }
             }
@@ -60,8 +60,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.Direction = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.Direction = value;
                     trans.Commit();
                 }
             }
@@ -81,8 +81,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.FlowDirection = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.FlowDirection = value;
                     trans.Commit();
                 }
             }
@@ -102,8 +102,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.Height = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.Height = value;
                     trans.Commit();
                 }
             }
@@ -123,8 +123,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.HorizontalCellMargin = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.HorizontalCellMargin = value;
                     trans.Commit();
                 }
             }
@@ -144,8 +144,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.IsHeaderSuppressed = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.IsHeaderSuppressed = value;
                     trans.Commit();
                 }
             }
@@ -165,8 +165,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.IsTitleSuppressed = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.IsTitleSuppressed = value;
                     trans.Commit();
                 }
             }
@@ -186,8 +186,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.NumColumns = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.NumColumns = value;
                     trans.Commit();
                 }
             }
@@ -207,8 +207,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.NumRows = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.NumRows = value;
                     trans.Commit();
                 }
             }
@@ -228,8 +228,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.SubSelection = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.SubSelection = value;
                     trans.Commit();
                 }
             }
@@ -249,8 +249,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.TableStyle = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.TableStyle = value;
                     trans.Commit();
                 }
             }
@@ -270,8 +270,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.VerticalCellMargin = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.VerticalCellMargin = value;
                     trans.Commit();
                 }
             }
@@ -294,8 +294,8 @@ namespace DOTNETARX
                 TransactionManager transMgr = Tools.TransactionManager;
                 using (Transaction trans = transMgr.StartTransaction())
                 {
-                    Table blockReference = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
-                    blockReference.Width = value;
+                    Table table = (Table)transMgr.GetObject(ObjectId, OpenMode.ForWrite, true);
+                    table.Width = value;
                     trans.Commit();
                 }
             }

@@ -25,19 +25,19 @@ namespace DOTNETARX
             double dx = Math.Abs(pt1.X - pt2.X);
             double dy = Math.Abs(pt1.Y - pt2.Y);
 
-            Point3d pm;
+            Point3d pointMajorAxis;
             double radiusRatio = dy / dx;
             if (radiusRatio < 1)
-                pm = new Point3d(dx / 2, 0, 0);
+                pointMajorAxis = new Point3d(dx / 2, 0, 0);
             else
             {
-                pm = new Point3d(0, dy / 2, 0);
+                pointMajorAxis = new Point3d(0, dy / 2, 0);
                 radiusRatio = 1 / radiusRatio;
             }
 
             // соответственно, центр = средней точке между отсчётными точками
             Point3d center = Tools.GetMidPoint(pt1, pt2);
-            Set(center, new Vector3d(0, 0, 1), pm.GetAsVector(), radiusRatio, 0, 2 * Math.PI);
+            Set(center, new Vector3d(0, 0, 1), pointMajorAxis.GetAsVector(), radiusRatio, 0, 2 * Math.PI);
         }
 
         public Ellipses(Ellipse ellipse)

@@ -23,9 +23,9 @@ namespace DOTNETARX
 
         public Hatches(Point2dCollection ptArr, HatchPatternType patType, string patName, bool associativity)
         {
-            Polylines attrPolylines = new Polylines(ptArr, 0);
+            Polylines boundary = new Polylines(ptArr, 0);
             ObjectIdCollection objIds = new ObjectIdCollection();
-            objIds.Add(Tools.AddEntity(attrPolylines));
+            objIds.Add(Tools.AddEntity(boundary));
 
             Normal = new Vector3d(0, 0, 1);
             Elevation = 0;

@@ -9,8 +9,8 @@ namespace DOTNETARX
     #region Dimensions
     public class RotatedDimensions : RotatedDimension
     {
-        public RotatedDimensions() : base(0, new Point3d(0, 0, 0), new Point3d(0, 0, 0), new Point3d(0, 0, 0), null, new ObjectId()) { }
-        public RotatedDimensions(double rotation, Point3d line1Point, Point3d line2Point, Point3d dimensionLinePoint, string dimensionText) : base(rotation, line1Point, line2Point, dimensionLinePoint, dimensionText, new ObjectId()) { }
+        public RotatedDimensions() : base(0, new Point3d(0, 0, 0), new Point3d(0, 0, 0), new Point3d(0, 0, 0), null, ObjectId.Null) { }
+        public RotatedDimensions(double rotation, Point3d line1Point, Point3d line2Point, Point3d dimensionLinePoint, string dimensionText) : base(rotation, line1Point, line2Point, dimensionLinePoint, dimensionText, ObjectId.Null) { }
         public RotatedDimensions(RotatedDimension rotatedDimension) { base.CopyFrom(rotatedDimension); }
 
         public new Point3d DimLinePoint
@@ -18,7 +18,7 @@ namespace DOTNETARX
             get { return base.DimLinePoint; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.DimLinePoint = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.DimLinePoint = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -33,7 +33,7 @@ namespace DOTNETARX
             get { return base.Oblique; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.Oblique = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.Oblique = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -48,7 +48,7 @@ namespace DOTNETARX
             get { return base.Rotation; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.Rotation = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.Rotation = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -63,7 +63,7 @@ namespace DOTNETARX
             get { return base.XLine1Point; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.XLine1Point = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.XLine1Point = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -78,7 +78,7 @@ namespace DOTNETARX
             get { return base.XLine2Point; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.XLine2Point = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.XLine2Point = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -105,8 +105,8 @@ namespace DOTNETARX
     public class LineAngularDimension2s : LineAngularDimension2
     {
         public LineAngularDimension2s() { }
-        public LineAngularDimension2s(Point3d line1Start, Point3d line1End, Point3d line2Start, Point3d line2End, Point3d arcPoint, string dimensionText) : base(line1Start, line1End, line2Start, line2End, arcPoint, dimensionText, new ObjectId()) { }
-        public LineAngularDimension2s(Point3d vertexPoint, Point3d line1End, Point3d line2End, Point3d arcPoint, string dimensionText) : base(vertexPoint, line1End, vertexPoint, line2End, arcPoint, dimensionText, new ObjectId()) { }
+        public LineAngularDimension2s(Point3d line1Start, Point3d line1End, Point3d line2Start, Point3d line2End, Point3d arcPoint, string dimensionText) : base(line1Start, line1End, line2Start, line2End, arcPoint, dimensionText, ObjectId.Null) { }
+        public LineAngularDimension2s(Point3d vertexPoint, Point3d line1End, Point3d line2End, Point3d arcPoint, string dimensionText) : base(vertexPoint, line1End, vertexPoint, line2End, arcPoint, dimensionText, ObjectId.Null) { }
         public LineAngularDimension2s(LineAngularDimension2 lineAngularDimension2) { base.CopyFrom(lineAngularDimension2); }
 
         public new Point3d ArcPoint
@@ -114,7 +114,7 @@ namespace DOTNETARX
             get { return base.ArcPoint; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.ArcPoint = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.ArcPoint = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -129,7 +129,7 @@ namespace DOTNETARX
             get { return base.XLine1End; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.XLine1End = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.XLine1End = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -144,7 +144,7 @@ namespace DOTNETARX
             get { return base.XLine1Start; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.XLine1Start = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.XLine1Start = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -159,7 +159,7 @@ namespace DOTNETARX
             get { return base.XLine2End; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.XLine2End = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.XLine2End = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -174,7 +174,7 @@ namespace DOTNETARX
             get { return base.XLine2Start; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.XLine2Start = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.XLine2Start = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -201,8 +201,8 @@ namespace DOTNETARX
     public class RadialDimensions : RadialDimension
     {
         public RadialDimensions() { }
-        public RadialDimensions(Point3d center, Point3d chordPoint, double leaderLength, string dimensionText) : base(center, chordPoint, leaderLength, dimensionText, new ObjectId()) { }
-        public RadialDimensions(Point3d center, double radius, double angle, double leaderLength, string dimensionText) : base(center, Tools.GetPointAR(center, angle, radius), leaderLength, dimensionText, new ObjectId()) { }
+        public RadialDimensions(Point3d center, Point3d chordPoint, double leaderLength, string dimensionText) : base(center, chordPoint, leaderLength, dimensionText, ObjectId.Null) { }
+        public RadialDimensions(Point3d center, double radius, double angle, double leaderLength, string dimensionText) : base(center, Tools.GetPointAR(center, angle, radius), leaderLength, dimensionText, ObjectId.Null) { }
         public RadialDimensions(RadialDimension radialDimension) { base.CopyFrom(radialDimension); }
 
         public new Point3d Center
@@ -210,7 +210,7 @@ namespace DOTNETARX
             get { return base.Center; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.Center = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.Center = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -225,7 +225,7 @@ namespace DOTNETARX
             get { return base.ChordPoint; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.ChordPoint = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.ChordPoint = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
@@ -240,7 +240,7 @@ namespace DOTNETARX
             get { return base.LeaderLength; }
             set
             {
-                if (base.ObjectId == new ObjectId()) { base.LeaderLength = value; return; }
+                if (base.ObjectId == ObjectId.Null) { base.LeaderLength = value; return; }
                 TransactionManager tm = Tools.TransactionManager;
                 using (Transaction t = tm.StartTransaction())
                 {
